@@ -629,6 +629,7 @@ namespace MuBockn
             {
                 // プレイリストの位置変更
                 m_nFolderIndex = lbPlayList.SelectedIndex;
+                m_nFileNumber = 0;
                 PlayNextMusic();
             }
         }
