@@ -319,8 +319,11 @@ namespace MuBockn
                 return;
             }
 
-            // サブルート検索
-            foreach (DirectoryInfo subinfo in info.GetDirectories())
+            // サブルート検索 (読めないフォルダは、子フォルダが無いものとして扱う)
+            DirectoryInfo[] subinfos;
+            try { subinfos = info.GetDirectories(); }
+            catch (UnauthorizedAccessException) { return; }
+            foreach (DirectoryInfo subinfo in subinfos)
             {
                 // 配列に保存
                 array.Add(subinfo.FullName);
@@ -477,7 +480,7 @@ namespace MuBockn
                         // Progress is a whole-number percentage. For example, 441000 of 882000
                         // samples shows 50%. A total of zero takes the other branch, which avoids
                         // dividing by zero.
-                        lbTitle.Text = "Playing " + (playSample * 100 / allSample) + "%";
+                        lbTitle.Text = "Playing " + ((ulong)playSample * 100 / allSample) + "%";
                     } 
                     else
                     {
@@ -518,8 +521,9 @@ namespace MuBockn
                         // ディレクトリの再検索をする
                         SearchDirectory();
 
-                        // シャッフル
-                        ShufflePlaylist();
+                        // 新しいフォルダリストからプレイリストを作り直し、ランダム指定ならシャッフル
+                        m_aPlayList = (ArrayList)m_aDirectory.Clone();
+                        if (cbFolderRandom.Checked) { ShufflePlaylist(); }
 
                         // プレイリスト再表示
                         lbPlayList.Items.Clear();

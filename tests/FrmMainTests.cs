@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -161,6 +162,18 @@ namespace MuBockn.Tests
             return output;
         }
 
+        /// <summary>
+        /// フォルダのアクセス権を変える
+        /// </summary>
+        [DllImport("libc")]
+        private static extern int chmod(string path, int mode);
+
+        /// <summary>
+        /// このスレッドがファイルにアクセスする時の利用者を変え、前の利用者を返す
+        /// </summary>
+        [DllImport("libc")]
+        private static extern int setfsuid(int fsuid);
+
         [Fact]
         public void StartRestoresSettingsAndPlaysTheFirstFile()
         {
@@ -246,6 +259,16 @@ namespace MuBockn.Tests
             TreeView tree = Get<TreeView>("treeView1");
             Assert.True(tree.Nodes.Find(Path.Combine(root, "B"), true)[0].Checked);
             Assert.False(tree.Nodes.Find(folderA, true)[0].Checked);
+
+            // 読めないフォルダ (root でも読めないよう、ファイルシステム上の利用者を nobody にして検索する)
+            string locked = Path.GetDirectoryName(Make("music/L/1.wav"));
+            chmod(locked, 0);
+            int user = setfsuid(65534);
+            try { Get<Button>("btnResearch").PerformClick(); }
+            finally { setfsuid(user); chmod(locked, 0x1ed); }
+            Assert.NotEmpty(tree.Nodes.Find(locked, true));
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmMessage);
+            Assert.True(m_Form.Enabled);
 
             Directory.Delete(root, true);
             string caption = null;
@@ -352,8 +375,10 @@ namespace MuBockn.Tests
 
             Get<CheckBox>("cbLoop").Checked = true;
             play.PerformClick();
+            Make("music/C/3.wav", 400);
             Assert.True(Pump(() => output.ToString().Split('\n').Count(l => l.StartsWith("AyameCLR: play ")) > 4));
             Assert.Equal("停止", play.Text);
+            Assert.Equal(new[] { root }.Concat(Directory.GetDirectories(root)), Get<ListBox>("lbPlayList").Items.Cast<string>());
         }
 
         [Fact]
