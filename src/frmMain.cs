@@ -433,7 +433,7 @@ namespace MuBockn
         private void tbVolume_Scroll(object sender, EventArgs e)
         {
             // The trackbar range of 0 to 100 is passed straight through as the volume.
-            m_Ayame.SetVolume(m_AyameInstance, (float)tbVolume.Value);
+            m_Ayame.SetVolume(m_AyameInstance, tbVolume.Value);
         }
 
         /// <summary>
@@ -606,7 +606,7 @@ namespace MuBockn
             m_Ayame.Play(m_AyameInstance, 0, 0);
 
             // 音量を変更する
-            m_Ayame.SetVolume(m_AyameInstance, (float)tbVolume.Value);
+            m_Ayame.SetVolume(m_AyameInstance, tbVolume.Value);
 
             // タイマーをセット
             timer1.Enabled = true;
